@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.LanguageModel;
+using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
+
+namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Grafcet
+{
+	/// <summary>
+	/// Adapter for an OR fork: one optional incoming link and any number of outgoing links, saved
+	/// as element ids and resolved later by BuildLinks.
+	/// </summary>
+	class GrafcetOrForkAdapter : SerializerAdapterBase<GrafcetOrFork>, IGrafcetElementAdapter
+	{
+		/// <summary>
+		/// Ids read by ReadXml and kept until BuildLinks, because the linked elements may not be
+		/// registered yet while this one is being read.
+		/// </summary>
+		private readonly List<Guid> _to;
+		private Guid? _from;
+		public GrafcetPersistenceLinkManager LinkManager { get; set; }
+
+
+		public GrafcetOrForkAdapter(
+			ITypeSerializerProvider provider,
+			IManagementLevelService managementLevelService,
+			Version version,
+			bool isMetadata)
+			: base(provider, managementLevelService, version, isMetadata)
+		{
+			_to = new List<Guid>();
+		}
+
+		public override void ReadXml(XmlReader reader)
+		{
+			if( LinkManager == null )
+				throw new InvalidOperationException("LinkManager must be set before loading/saving object");
+
+			var value = new GrafcetOrFork();
+
+			if( !reader.IsEmptyElement )
+			{
+				// The loop stops at the end tag with the same name as the start element, so nested
+				// elements with other names are walked through.
+				var parentName = reader.Name;
+				while( !reader.EOF && !(reader.Name == parentName && reader.NodeType == XmlNodeType.EndElement) )
+				{
+					if( reader.NodeType != XmlNodeType.Element )
+					{
+						reader.Read();
+						continue;
+					}
+
+					switch( reader.Name )
+					{
+						case "Id":
+							// Registering the new instance under its saved id lets other adapters
+							// find it in BuildLinks.
+							LinkManager.RegisterElement(Guid.Parse(ReadWriteXmlHelper.ReadString(reader)), value);
+							break;
+						case "To":
+							_to.Add(Guid.Parse(ReadWriteXmlHelper.ReadString(reader)));
+							break;
+						case "From":
+							_from = Guid.Parse(ReadWriteXmlHelper.ReadString(reader));
+							break;
+						default:
+							// Unknown elements are skipped one node at a time, so their children
+							// are walked by the same loop.
+							reader.Read();
+							break;
+					}
+				}
+			}
+			else
+				reader.Read();
+
+			Value = value;
+		}
+
+		public override void WriteXml(XmlWriter writer)
+		{
+			if( Value == null )
+				return;
+
+			ReadWriteXmlHelper.WriteString(writer, "Id",  Value.Id.ToString());
+			foreach( var to in Value.To )
+				ReadWriteXmlHelper.WriteString(writer, "To", to.Id.ToString());
+
+			if( Value.From != null )
+				ReadWriteXmlHelper.WriteString(writer, "From", Value.From.Id.ToString());
+		}
+
+		public void BuildLinks()
+		{
+			if( LinkManager == null )
+				throw new InvalidOperationException("LinkManager must be set before loading/saving object");
+			
+			// Ids with no registered element are dropped silently, so a dangling link loads as a
+			// missing branch.
+			_to.ForEach(f =>
+			{
+				var element = LinkManager.GetElement(f);
+				if (element != null)
+					Value.To.Add(element);
+			});
+			
+			if (_from != null)
+				Value.From = LinkManager.GetElement(_from.Value);
+		}
+	}
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Xml;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
+using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Pto
+{
+/// <summary>
+/// Maps a McMoveVelocityPto block to and from XML; it has Direction and no position or distance.
+/// </summary>
+internal class McMoveVelocityPtoAdapter : SerializerAdapterBase<McMoveVelocityPto>
+{
+public McMoveVelocityPtoAdapter(ITypeSerializerProvider provider, IManagementLevelService managementLevelService, Version version, bool isMetadata)
+: base(provider, managementLevelService, version, isMetadata)
+{
+}
+/// <summary>
+/// Expects the reader on the block's start element; names not listed here go to the shared base
+/// reader.
+/// </summary>
+public override void ReadXml(XmlReader reader)
+{
+var result = new McMoveVelocityPto();
+if (!reader.IsEmptyElement)
+{
+var elementName = reader.Name;
+// Ends at the matching end tag or at end of input.
+while (!reader.EOF && !(reader.Name == elementName && (reader.NodeType == XmlNodeType.EndElement)))
+{
+if (reader.NodeType == XmlNodeType.Element)
+{
+switch (reader.Name)
+{
+case "Velocity":
+result.Velocity = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, result.Velocity) as FbParameterElementBase<int>;
+break;
+case "Acceleration":
+result.Acceleration = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, result.Acceleration) as FbParameterElementBase<int>;
+break;
+case "Deceleration":
+result.Deceleration = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, result.Deceleration) as FbParameterElementBase<int>;
+break;
+case "JerkRatio":
+result.JerkRatio = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, result.JerkRatio) as FbParameterElementBase<int>;
+break;
+case "Direction":
+// If the result is not a Direction parameter, the "as" cast leaves Direction null.
+result.Direction = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, result.Direction) as FbParameterElementBase<Direction>;
+break;
+case "BufferMode":
+result.BufferMode = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, result.BufferMode) as FbParameterElementBase<BufferMode>;
+break;
+default:
+// Unlisted elements must be consumed by the base reader, or the loop stalls.
+MotherClassAdapterServices.PtoFunctionBlockBaseXmlReader(reader, SerializerProvider, CurrentVersion, IsMetadata, result);
+break;
+}
+}
+else
+{
+// Nodes that are not elements are skipped one at a time.
+reader.Read();
+}
+}
+}
+else
+{
+// An empty element needs one Read and leaves default values.
+reader.Read();
+}
+Value = result;
+}
+public override void WriteXml(XmlWriter writer)
+{
+if (Value != null)
+{
+// Base data comes first, then Velocity, Acceleration, Deceleration, JerkRatio, Direction and
+// BufferMode.
+MotherClassAdapterServices.PtoFunctionBlockBaseXmlWriter(writer, SerializerProvider, ManagementLevelService, CurrentVersion, IsMetadata, Value);
+// Below SoMAV330, the three limits are set to Int32.MaxValue on the live object before they are
+// written.
+Value.Velocity.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Velocity.MaxValue;
+ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Velocity", Value.Velocity);
+Value.Acceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Acceleration.MaxValue;
+ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Acceleration", Value.Acceleration);
+Value.Deceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Deceleration.MaxValue;
+ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Deceleration", Value.Deceleration);
+ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "JerkRatio", Value.JerkRatio);
+ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Direction", Value.Direction);
+ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "BufferMode", Value.BufferMode);
+}
+}
+}
+}
