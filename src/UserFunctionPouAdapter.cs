@@ -148,9 +148,9 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
             // Services are resolved globally rather than taken from the instance, because the
             // method is static. The content is always written at the highest project version
             // available, whatever the version of the outer file.
-            var managementLevelService = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IManagementLevelService>();
+            var managementLevelService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IManagementLevelService>();
             Version managementLevelVersion = managementLevelService.GetMaxProjectVersionAvailable();
-            var typeSerializerProvider = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ITypeSerializerProvider>();
+            var typeSerializerProvider = CommonServiceLocator.ServiceLocator.Current.GetInstance<ITypeSerializerProvider>();
 
             if (typeSerializerProvider != null)
             {

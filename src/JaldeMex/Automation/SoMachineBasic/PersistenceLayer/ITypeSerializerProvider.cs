@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer
         /// <summary>
         /// The isMetadata flag lets one type and version resolve to a different adapter.
         /// </summary>
-        ITypeSerializerAdapter GetSerializerAdapter(Type type, Version version,bool isMetadata);
+        ITypeSerializerAdapter GetSerializerAdapter(Type type, Version version,bool isMetadata = false);
 
 		/// <summary>
 		/// Adapters are registered for a version range given by a minimum and maximum.

@@ -23,7 +23,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
         {
             // GetInstance throws an ActivationException when no ITypeSerializerProvider is
             // registered, so the null check only covers a locator that returns null.
-            var provider = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ITypeSerializerProvider>();
+            var provider = CommonServiceLocator.ServiceLocator.Current.GetInstance<ITypeSerializerProvider>();
             if (provider != null)
             {
                 ITypeSerializerAdapter serializer = null;

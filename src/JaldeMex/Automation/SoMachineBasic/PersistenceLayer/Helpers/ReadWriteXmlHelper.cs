@@ -21,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
 {
     #region XmlReader/Writer Helper
 
-    public class ReadWriteXmlHelper
+    public static class ReadWriteXmlHelper
     {
         #region WriteXmlStuff
 
@@ -118,7 +118,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             writer.WriteEndElement();
         }
 
-        public static void WriteObjectCustom(XmlWriter writer, ITypeSerializerProvider provider, Version version, bool isMetadata, string nodeName, object element, object elementBase, bool addNameSpaceAttributes = false)
+        public static void WriteObjectCustom(this XmlWriter writer, ITypeSerializerProvider provider, Version version, bool isMetadata, string nodeName, object element, object elementBase, bool addNameSpaceAttributes = false)
         {
             if (element != null)
             {
@@ -277,7 +277,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
 
         #endregion
 
-        public static object ReadObjectCustom(XmlReader reader, ITypeSerializerProvider provider, Version version, bool isMetadata, object defaultValue, Type type)
+        public static object ReadObjectCustom(this XmlReader reader, ITypeSerializerProvider provider, Version version, bool isMetadata, object defaultValue, Type type)
         {
             if (!reader.IsEmptyElement)
             {
@@ -415,7 +415,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             }
         }
 
-        public static object ReadObject(XmlReader reader, ITypeSerializerProvider provider, Version version, bool isMetadata, object defaultValue, Type type)
+        public static object ReadObject(this XmlReader reader, ITypeSerializerProvider provider, Version version, bool isMetadata, object defaultValue, Type type)
         {
             if (!reader.IsEmptyElement)
             {
@@ -566,7 +566,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
 
 
         /// <param name="oldEnumMapping">Key is an obsolete value name to convert, value is the current valid enum value</param>
-        public static T ReadStructObject<T>(XmlReader reader, T defaultValue, Dictionary<string, T> oldEnumMapping = null) where T : struct
+        public static T ReadStructObject<T>(this XmlReader reader, T defaultValue, Dictionary<string, T> oldEnumMapping = null) where T : struct
         {
             T result;
 
@@ -751,7 +751,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             }
         }
 
-        public static void ReadObjectArray<T>(XmlReader reader, ITypeSerializerProvider provider, Version version, bool isMetadata, T[] array, Type elementsType) where T : class
+        public static void ReadObjectArray<T>(this XmlReader reader, ITypeSerializerProvider provider, Version version, bool isMetadata, T[] array, Type elementsType) where T : class
         {
             var currentName = reader.Name;
             if (!reader.IsEmptyElement)
@@ -925,7 +925,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             return result;
         }
 
-        public static bool ReadBoolean(XmlReader reader, bool defaultValue = false)
+        public static bool ReadBoolean(this XmlReader reader, bool defaultValue = false)
         {
             var result = reader.ReadString();
             bool toReturn;
@@ -942,7 +942,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             return toReturn;
         }
 
-        public static int ReadInteger(XmlReader reader, int defaultValue = default(Int32))
+        public static int ReadInteger(this XmlReader reader, int defaultValue = default(Int32))
         {
             var valueToRead = reader.ReadString();
             int value;
@@ -1177,7 +1177,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
 
         #region Objects Write
 
-        public static void WriteObject(XmlWriter writer, ITypeSerializerProvider provider, Version version, bool isMetadata, string nodeName, object element)
+        public static void WriteObject(this XmlWriter writer, ITypeSerializerProvider provider, Version version, bool isMetadata, string nodeName, object element)
         {
             WriteObject(writer, provider, version, isMetadata, nodeName, element, false);
         }
@@ -1337,7 +1337,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             writer.WriteEndElement();
         }
 
-        public static void WriteStringArray(XmlWriter writer, ITypeSerializerProvider provider, Version version, string nodeName, string[] array)
+        public static void WriteStringArray(this XmlWriter writer, ITypeSerializerProvider provider, Version version, string nodeName, string[] array)
         {
             writer.WriteStartElement(nodeName);
             foreach (var element in array)
@@ -1439,14 +1439,14 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             writer.WriteEndElement();
         }
 
-        public static void WriteBoolean(XmlWriter writer,string nodeName, bool value)
+        public static void WriteBoolean(this XmlWriter writer,string nodeName, bool value)
         {
             writer.WriteStartElement(nodeName);
             writer.WriteString(XmlConvert.ToString(value));
             writer.WriteEndElement();
         }
 
-        public static void WriteString(XmlWriter writer, string nodeName, string value)
+        public static void WriteString(this XmlWriter writer, string nodeName, string value)
         {
             // A null string writes nothing, while an empty string writes an empty element, so the
             // two stay distinct when read back.
@@ -1461,7 +1461,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             }
         }
 
-        public static void WriteInteger(XmlWriter writer, string nodeName, int value)
+        public static void WriteInteger(this XmlWriter writer, string nodeName, int value)
         {
             writer.WriteStartElement(nodeName);
             writer.WriteString(XmlConvert.ToString(value));
@@ -1554,7 +1554,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             writer.WriteEndElement();
         }
 
-        public static void WriteProjectVersion(XmlWriter writer, Version version)
+        public static void WriteProjectVersion(this XmlWriter writer, Version version)
         {
             writer.WriteStartElement("ProjectVersion");
             writer.WriteString(version.ToString());
