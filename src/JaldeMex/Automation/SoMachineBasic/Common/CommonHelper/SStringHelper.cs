@@ -21,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
             return secureString;
         }
 
-        public static string Decode(SecureString value)
+        public static string Decode(this SecureString value)
         {
             if (value == null)
             {

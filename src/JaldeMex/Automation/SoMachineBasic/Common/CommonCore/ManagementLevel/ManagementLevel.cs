@@ -6,6 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
     public enum ManagementLevel
     {
         SoMachineBasicV1_1,
+        Level_1_1,
         V1_1_3,
         V1_2,
         V_1_5_0,
@@ -73,6 +74,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         V5_0,
         v5_0,
         V6_0_0,
+        MLv500,
         V4814Compatible,
         ProjectManager,
         UserSettingsManager,

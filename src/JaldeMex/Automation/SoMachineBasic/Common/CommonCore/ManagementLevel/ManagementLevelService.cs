@@ -12,6 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         private static readonly KeyValuePair<ManagementLevel, Version>[] Table =
         {
             Entry(ManagementLevel.SoMachineBasicV1_1, "3.0.1"),
+            Entry(ManagementLevel.Level_1_1, "3.0.1.1"),
             Entry(ManagementLevel.V1_1_3, "3.0.2"),
             Entry(ManagementLevel.V1_2, "3.0.3"),
             Entry(ManagementLevel.V_1_5_0, "3.0.4"),
@@ -79,6 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
             Entry(ManagementLevel.V5_0, "4.4.3"),
             Entry(ManagementLevel.v5_0, "4.4.4"),
             Entry(ManagementLevel.V6_0_0, "4.4.5"),
+            Entry(ManagementLevel.MLv500, "4.4.6"),
             Entry(ManagementLevel.V4814Compatible, "4.5"),
             Entry(ManagementLevel.ProjectManager, "4.6"),
             Entry(ManagementLevel.UserSettingsManager, "4.6"),
