@@ -1,0 +1,10 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
+{
+    /// <summary>
+    /// Constant word (%KWi).
+    /// </summary>
+    public class ConstantWord : ConstantObject
+    {
+        public short Value { get; set; }
+    }
+}
