@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using JaldeMex.Automation.SoMachineBasic.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Entities.GlobalResources;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
@@ -15,7 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
     /// Reads and writes a plain counter through the shared counter base reader and writer, which
     /// handle every child element.
     /// </summary>
-    internal class CounterFunctionBlockAdapter : SerializerAdapterBase<Entities.PLCObjects.FunctionBlocks.Counter>
+    internal class CounterFunctionBlockAdapter : SerializerAdapterBase<JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Counter>
     {
         public CounterFunctionBlockAdapter(ITypeSerializerProvider provider, IManagementLevelService managementLevelService, Version version, bool isMetadata)
             : base(provider, managementLevelService, version, isMetadata)
@@ -24,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
         public override void ReadXml(XmlReader reader)
         {
-            var counter = new Entities.PLCObjects.FunctionBlocks.Counter();
+            var counter = new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Counter();
 
             // An empty element yields a default Counter, and the reader moves past the tag.
             if (!reader.IsEmptyElement)

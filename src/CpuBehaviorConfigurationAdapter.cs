@@ -1,10 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using JaldeMex.Automation.SoMachineBasic.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.CommonUtility;
-using JaldeMex.Automation.SoMachineBasic.CommonUtility.AdapterHelpers;
-using JaldeMex.Automation.SoMachineBasic.Entities.GlobalResources;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
@@ -94,7 +90,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
                 // Written only when it is not Null, so a file without StringEndChar reads back as
                 // the constructor default.
-                if (Value.StringEndChar != Entities.PLCObjects.PlcBehavior.StringEndChars.Null)
+                if (Value.StringEndChar != JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcBehavior.StringEndChars.Null)
                 ReadWriteXmlHelper.WriteString(writer, "StringEndChar", Value.StringEndChar.ToString());
             }
         }

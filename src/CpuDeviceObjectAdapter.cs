@@ -1,10 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using JaldeMex.Automation.SoMachineBasic.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.CommonUtility;
-using JaldeMex.Automation.SoMachineBasic.CommonUtility.AdapterHelpers;
-using JaldeMex.Automation.SoMachineBasic.Entities.GlobalResources;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;

@@ -51,7 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
             {
                 // DriveAxis may be stored as a bare integer; the int read is cast back to T, which
                 // relies on T accepting that conversion.
-                if (typeof(T) == typeof(Entities.PLCObjects.FunctionBlocks.Drive.DriveAxis))
+                if (typeof(T) == typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive.DriveAxis))
                 {
                     // Get the serializer for type T
                     XmlSerializer xsSerializer = new XmlSerializer(typeof(int));

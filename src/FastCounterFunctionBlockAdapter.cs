@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using JaldeMex.Automation.SoMachineBasic.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Entities.GlobalResources;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
@@ -15,7 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
     /// Reads and writes a fast counter. All child elements are handled by the shared fast counter
     /// base reader and writer.
     /// </summary>
-    internal class FastCounterFunctionBlockAdapter : SerializerAdapterBase<Entities.PLCObjects.FunctionBlocks.FastCounter>
+    internal class FastCounterFunctionBlockAdapter : SerializerAdapterBase<JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.FastCounter>
     {
         public FastCounterFunctionBlockAdapter(ITypeSerializerProvider provider, IManagementLevelService managementLevelService, Version version, bool isMetadata)
             : base(provider, managementLevelService, version, isMetadata)
@@ -24,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
         public override void ReadXml(XmlReader reader)
         {
-            var fastCounter = new Entities.PLCObjects.FunctionBlocks.FastCounter();
+            var fastCounter = new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.FastCounter();
 
             // An empty element yields a default FastCounter, and the reader moves past the tag.
             if (!reader.IsEmptyElement)

@@ -69,7 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                            case "DownloadSettings":
                                 // The type is fully qualified to select the entity class, since
                                 // the adapters namespace may hold a type with the same name.
-                                item.DownloadSettings = Helpers.ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, CurrentVersion, IsMetadata, item.DownloadSettings, typeof(Entities.ProjectProperties.DownloadSettings)) as Entities.ProjectProperties.DownloadSettings;
+                                item.DownloadSettings = Helpers.ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, CurrentVersion, IsMetadata, item.DownloadSettings, typeof(JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties.DownloadSettings)) as JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties.DownloadSettings;
                                 break;
                            case "KeepModbusParameters":
                                 // A value that cannot be read becomes false.

@@ -8,7 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
     /// <summary>
     /// Type adapter for HardwareConfiguration
     /// </summary>
-    internal class HardwareConfigurationAdapter : SerializerAdapterBase<Entities.HardwareConfiguration>
+    internal class HardwareConfigurationAdapter : SerializerAdapterBase<JaldeMex.Automation.SoMachineBasic.Entities.HardwareConfiguration>
     {
         /// <summary> Initializes a new instance of the <see cref="HardwareConfigurationAdapter" /> class.</summary>
         /// <param name="provider">Serializer provider</param>
@@ -28,8 +28,8 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
         {
             // In quick load the existing Value is filled in place, so a Plc element that is absent
             // keeps the loaded Plc. Otherwise a new configuration is built.
-            Entities.HardwareConfiguration item =
-                IsQuickLoad ? this.Value : new Entities.HardwareConfiguration();
+            JaldeMex.Automation.SoMachineBasic.Entities.HardwareConfiguration item =
+                IsQuickLoad ? this.Value : new JaldeMex.Automation.SoMachineBasic.Entities.HardwareConfiguration();
             if (!reader.IsEmptyElement)
             {
                 // The opening element name marks where this configuration ends, so a nested Plc
@@ -44,7 +44,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                            case "Plc":
                                // In quick load the custom reader is given the existing Plc to
                                // update. A normal load reads a new Plc through the provider.
-                               item.Plc = (IsQuickLoad ? Helpers.ReadWriteXmlHelper.ReadObjectCustom(reader, this.SerializerProvider, CurrentVersion, IsMetadata, item.Plc, typeof(Entities.PLCObjects.PlcEntity)) as Entities.PLCObjects.PlcEntity : Helpers.ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, CurrentVersion, IsMetadata, item.Plc, typeof(Entities.PLCObjects.PlcEntity)) as Entities.PLCObjects.PlcEntity);
+                               item.Plc = (IsQuickLoad ? Helpers.ReadWriteXmlHelper.ReadObjectCustom(reader, this.SerializerProvider, CurrentVersion, IsMetadata, item.Plc, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcEntity)) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcEntity : Helpers.ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, CurrentVersion, IsMetadata, item.Plc, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcEntity)) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcEntity);
                                 break;
                             default:  
                                 // Unknown elements are skipped, so extra children do not stop the

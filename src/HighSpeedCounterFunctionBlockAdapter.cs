@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
-using JaldeMex.Automation.SoMachineBasic.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Entities.GlobalResources;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
@@ -17,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
     /// ThresholdS0 and ThresholdS1 elements whose defaults depend on the project's management
     /// level.
     /// </summary>
-    internal class HighSpeedCounterFunctionBlockAdapter : SerializerAdapterBase<Entities.PLCObjects.FunctionBlocks.HighSpeedCounter>
+    internal class HighSpeedCounterFunctionBlockAdapter : SerializerAdapterBase<JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.HighSpeedCounter>
     {
         public HighSpeedCounterFunctionBlockAdapter(ITypeSerializerProvider provider, IManagementLevelService managementLevelService, Version version, bool isMetadata)
             : base(provider, managementLevelService, version, isMetadata)
@@ -26,7 +24,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
         public override void ReadXml(XmlReader reader)
         {
-            var counter = new Entities.PLCObjects.FunctionBlocks.HighSpeedCounter();
+            var counter = new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.HighSpeedCounter();
             // Defaults for the two thresholds follow the management level of the project version:
             // 1 and 2 where the new default applies, 65534 and 65535 otherwise. They stay in force
             // when the file omits ThresholdS0 or ThresholdS1, because the writer leaves out values
@@ -77,7 +75,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                                 break;
 
                             case "DedicatedInputs":
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, SerializerProvider, CurrentVersion, IsMetadata, counter.DedicatedInputs, typeof(Entities.PLCObjects.FunctionBlocks.DedicatedInput));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, SerializerProvider, CurrentVersion, IsMetadata, counter.DedicatedInputs, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.DedicatedInput));
                                 break;
 
                             case "ReflexOutputs":

@@ -145,7 +145,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
                     case "Type":
                         {
-                            Value.Type = ReadWriteXmlHelper.ReadEnum<JaldeMex.Automation.SoMachineBasic.Entities.Program.ProgramElementTypes>(_reader);
+                            Value.Type = ReadWriteXmlHelper.ReadEnum<JaldeMex.Automation.SoMachineBasic.Entities.Program.ProgramElementTypes>(_reader, JaldeMex.Automation.SoMachineBasic.Entities.Program.ProgramElementTypes.Unknown);
                             break;
                         }
 

@@ -93,31 +93,31 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                             case "DigitalInputsIoScanner":
                                 // The scanner and drive collections are not cleared, so entries
                                 // add to whatever the new entity already holds.
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.DigitalInputsIoScanner, typeof(Entities.PLCObjects.SerialLine.DigitalIoScanner));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.DigitalInputsIoScanner, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine.DigitalIoScanner));
                                 break;
 
                             case "DigitalOutputsIoScanner":
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.DigitalOutputsIoScanner, typeof(Entities.PLCObjects.SerialLine.DigitalIoScanner));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.DigitalOutputsIoScanner, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine.DigitalIoScanner));
                                 break;
 
                             case "RegisterInputsIoScanner":
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterInputsIoScanner, typeof(Entities.PLCObjects.SerialLine.RegisterIoScanner));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterInputsIoScanner, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine.RegisterIoScanner));
                                 break;
 
                             case "RegisterOutputsIoScanner":
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterOutputsIoScanner, typeof(Entities.PLCObjects.SerialLine.RegisterIoScanner));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterOutputsIoScanner, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine.RegisterIoScanner));
                                 break;
 
                             case "RegisterDeviceStatusIoScanner":
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterDeviceStatusIoScanner, typeof(Entities.PLCObjects.SerialLine.RegisterIoScannerStatus));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterDeviceStatusIoScanner, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine.RegisterIoScannerStatus));
                                 break;
 
                             case "RegisterInputsStatusIoScanner":
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterInputsStatusIoScanner, typeof(Entities.PLCObjects.SerialLine.RegisterIoScannerStatus));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.RegisterInputsStatusIoScanner, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine.RegisterIoScannerStatus));
                                 break;
 
                             case "Drives":
-                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.Drives, typeof(Entities.PLCObjects.FunctionBlocks.Drive.Drive));
+                                ReadWriteXmlHelper.ReadObjectCollection(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, value.Drives, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive.Drive));
                                 break;
 
                             case "IsIoScanner":

@@ -3,13 +3,9 @@ using System.Linq;
 using System.Xml;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Resources.ResourcesManager;
-using JaldeMex.Automation.SoMachineBasic.DataDictionary;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.Libraries;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.CopyPaste;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DataExchange;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
@@ -20,21 +16,16 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.Preference;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
-using JaldeMex.Automation.SoMachineBasic.Entities.ExportHmi;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Entities;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.Metadatas;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
-using JaldeMex.Automation.SoMachineBasic.Entities.UsedElements;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock;
-using JaldeMex.Automation.SoMachineBasic.Entities.Validation;
 
 
 namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
@@ -165,7 +156,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
             {
                 return "%IWNS" + index;
             }
-            if (basePlcObjectType == typeof(Drive))
+            if (basePlcObjectType == typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive.Drive))
             {
                 return "%DRV" + index;
             }            

@@ -4,7 +4,6 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
-using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers.MasterDataLists;
 
 namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 {

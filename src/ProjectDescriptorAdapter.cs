@@ -114,7 +114,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
                                 break;
                             case "GlobalProperties":
-                                projectDescriptorInstance.GlobalProperties = reader.ReadObject(SerializerProvider, CurrentVersion, IsMetadata, projectDescriptorInstance.GlobalProperties, typeof(Entities.ProjectProperties.GlobalProperties)) as Entities.ProjectProperties.GlobalProperties;
+                                projectDescriptorInstance.GlobalProperties = reader.ReadObject(SerializerProvider, CurrentVersion, IsMetadata, projectDescriptorInstance.GlobalProperties, typeof(JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties.GlobalProperties)) as JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties.GlobalProperties;
                                 break;
                             case "ReportConfiguration":
                                 projectDescriptorInstance.ReportConfiguration = reader.ReadObject(SerializerProvider, CurrentVersion, IsMetadata, projectDescriptorInstance.ReportConfiguration, typeof(ReportConfiguration)) as ReportConfiguration;
@@ -141,7 +141,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
             PlcObjects.UpdateUdfbCollection(projectDescriptorInstance, false);
 
             // Set the UserDefineFunctionBlocks 's app id value for UserDefineFunctionBlocks
-            foreach (Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock.UserDefineFunctionBlock userFunctionBlock in projectDescriptorInstance.SoftwareConfiguration.UserDefineFunctionBlocks)
+            foreach (JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock.UserDefineFunctionBlock userFunctionBlock in projectDescriptorInstance.SoftwareConfiguration.UserDefineFunctionBlocks)
             {
                 // Single throws when no pou, or more than one pou, has the block's pou name, so
                 // names must be unique and present.

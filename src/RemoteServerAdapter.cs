@@ -91,7 +91,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                                 break;
 
                             case "DeviceGeneralType":
-                                remoteServer.DeviceGeneralType = ReadWriteXmlHelper.ReadEnum<IoScannerDeviceType>(reader);
+                                remoteServer.DeviceGeneralType = ReadWriteXmlHelper.ReadEnum<IoScannerDeviceType>(reader, default(IoScannerDeviceType));
                                 break;
 
                             case "DeviceTypeName":

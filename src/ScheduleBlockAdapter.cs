@@ -90,7 +90,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                                 // Elements not matched above go to the shared PLC-object reader,
                                 // which handles the common base fields. That call has to advance
                                 // the reader, or this loop does not end.
-                                this.MotherClassAdapterServices.BasePlcObjectXmlReader(reader, SerializerProvider, CurrentVersion, IsMetadata, scheduleBlock);
+                                MotherClassAdapterServices.BasePlcObjectXmlReader(reader, SerializerProvider, CurrentVersion, IsMetadata, scheduleBlock);
                                 break;
                         }
                     }
@@ -118,7 +118,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
             if (this.Value != null)
             {
                 // Common PLC-object fields are written first, then the schedule-specific ones.
-                this.MotherClassAdapterServices.BasePlcObjectXmlWriter(writer, SerializerProvider, ManagementLevelService, CurrentVersion, IsMetadata, Value, false);
+                MotherClassAdapterServices.BasePlcObjectXmlWriter(writer, SerializerProvider, ManagementLevelService, CurrentVersion, IsMetadata, Value, false);
                 // Schedule fields are left out only when all three hold: metadata mode, project
                 // version V030_0011 or later, and OnlyAddSymbolAndComment being true.
                 if ((!IsMetadata) || (CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.V030_0011)) || (!Value.OnlyAddSymbolAndComment()))

@@ -120,7 +120,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                                     this.CurrentVersion,
                                     this.IsMetadata,
                                     value.Drives,
-                                    typeof(Drive));
+                                    typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive.Drive));
                                 break;
                             default:
                                 // Unknown elements are skipped one node at a time. Their children

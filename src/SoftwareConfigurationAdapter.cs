@@ -5,19 +5,19 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
     using System.Globalization;
     using System.Xml;
 
-    using Entities;
-    using Entities.PLCObjects;
-    using Entities.PLCObjects.DeviceEntities;
-    using Entities.PLCObjects.FunctionBlocks;
-    using Entities.PLCObjects.FunctionBlocks.Pto;
-    using Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock;
-    using Entities.PLCObjects.SimpleObjects;
-    using Entities.Program;
-    using Entities.Program.Pou;
-    using Entities.Program.Pou.Grafcet;
-    using Entities.Program.Pou.IlLadder;
-    using Entities.Program.Pou.UserFunction;
-    using Entities.Program.Pou.UserFunctionBlock;
+    using JaldeMex.Automation.SoMachineBasic.Entities;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
     using Helpers;
 
     using Common.CommonCore.ManagementLevel;
@@ -1558,7 +1558,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
                 ReadWriteXmlHelper.WriteEnum(writer, "TraceTimeBase", Value.TraceTimeBase);
 
-                ReadWriteXmlHelper.WriteObjectCollection<UserFunctionPou>(
+                ReadWriteXmlHelper.WriteObjectCollection(
                         writer,
                         this.SerializerProvider,
                         this.CurrentVersion,
@@ -1566,7 +1566,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                         "UserFunctionPous",
                         this.Value.UserFunctionPous);
 
-                ReadWriteXmlHelper.WriteObjectCollection<UserFunctionBlockPou>(
+                ReadWriteXmlHelper.WriteObjectCollection(
                         writer,
                         this.SerializerProvider,
                         this.CurrentVersion,
@@ -1576,7 +1576,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 
                 // User-defined function blocks whose symbol and comment are both at the default
                 // are written only when the provider's WriteUsed flag is set.
-                ReadWriteXmlHelper.WriteObjectCollection<UserDefineFunctionBlock>(
+                ReadWriteXmlHelper.WriteObjectCollection(
                         writer,
                         this.SerializerProvider,
                         this.CurrentVersion,

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Commands;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Cryptography;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;

@@ -4,8 +4,8 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.CopyPaste
 
     using System.Xml;
     using Common.CommonCore.ManagementLevel;
-    using Entities.Program.CopyPaste;
-    using Entities.Program.Pou;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
     using Helpers;
 
     #endregion

@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Display
     using System;
     using System.Xml;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
-    using Entities.Display.ScreenDefinitionFile;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
     using Helpers;
 
     internal class ScreenSummaryAdapter : SerializerAdapterBase<ScreenSummary>

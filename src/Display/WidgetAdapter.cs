@@ -3,8 +3,8 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Display
     using System;
     using System.Xml;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
-    using Entities.Display.ScreenDefinitionFile;
-    using Entities.Display.ScreenDefinitionFile.Enum;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile.Enum;
     using Helpers;
 
     internal class WidgetAdapter : SerializerAdapterBase<Widget>

@@ -4,7 +4,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Drive
 
     using System.Xml;
     using Common.CommonCore.ManagementLevel;
-    using Entities.PLCObjects.FunctionBlocks.Drive;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive;
     using Helpers;
 
     #endregion
@@ -55,7 +55,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Drive
                             // can be filled in. If the result is not an
                             // FbParameterElementBase<short>, the "as" cast stores null.
                             case "Vel":
-                                value.Vel = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, value.Vel) as Entities.PLCObjects.FunctionBlocks.FbParameterElementBase<short>;
+                                value.Vel = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, value.Vel) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.FbParameterElementBase<short>;
                                 break;
 
                             default:

@@ -4,7 +4,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Drive
 
     using System.Xml;
     using Common.CommonCore.ManagementLevel;
-    using Entities.PLCObjects.FunctionBlocks.Drive;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive;
     using Helpers;
 
     #endregion
@@ -51,7 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Drive
                             case "Vel":
                                 // A Vel of any type other than FbParameterElementBase<short>
                                 // becomes null through the "as" cast and does not throw.
-                                value.Vel = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, value.Vel) as Entities.PLCObjects.FunctionBlocks.FbParameterElementBase<short>;
+                                value.Vel = ReadWriteXmlHelper.ReadFbParameterObject(reader, SerializerProvider, CurrentVersion, IsMetadata, value.Vel) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.FbParameterElementBase<short>;
                                 break;
 
                             default:

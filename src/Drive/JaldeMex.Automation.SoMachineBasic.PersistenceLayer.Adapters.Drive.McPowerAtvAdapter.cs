@@ -4,7 +4,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Drive
 
     using System.Xml;
     using Common.CommonCore.ManagementLevel;
-    using Entities.PLCObjects.FunctionBlocks.Drive;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive;
 
     #endregion
 

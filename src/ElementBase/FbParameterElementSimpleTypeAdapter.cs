@@ -2,7 +2,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.ElementBa
 {
     using System;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
-    using Entities.PLCObjects.FunctionBlocks;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
     using System.Xml;
 
     internal class FbParameterElementSimpleTypeAdapter<T> : SerializerAdapterBase<FbParameterElementSimpleType<T>>
@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.ElementBa
                             // Every child element goes to the shared base-element reader, which
                             // must advance the reader or the loop never ends.
                             default:
-                                MotherClassAdapterServices.FbParameterElementBaseXmlReader(
+                                MotherClassAdapterServices.FbParameterElementBaseXmlReader<T>(
                                 reader,
                                 this.SerializerProvider,
                                 this.ManagementLevelService,

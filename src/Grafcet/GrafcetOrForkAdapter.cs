@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers;
 
 namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Grafcet

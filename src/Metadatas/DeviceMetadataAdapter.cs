@@ -104,7 +104,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Metadatas
                                 break;
 
                             case "I":
-                                var digitalInput = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(Entities.PLCObjects.IOObjects.DiscretInput)) as Entities.PLCObjects.IOObjects.DiscretInput;
+                                var digitalInput = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.DiscretInput)) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.DiscretInput;
 
                                 if (digitalInput != null)
                                 {
@@ -114,7 +114,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Metadatas
                                 break;
 
                             case "Q":
-                                var digitalOutput = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(Entities.PLCObjects.IOObjects.DiscretOutput)) as Entities.PLCObjects.IOObjects.DiscretOutput;
+                                var digitalOutput = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.DiscretOutput)) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.DiscretOutput;
 
                                 if (digitalOutput != null)
                                 {
@@ -124,7 +124,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Metadatas
                                break;
 
                             case "HSC":
-                               var highSpeedCounte = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(Entities.PLCObjects.FunctionBlocks.HighSpeedCounter)) as Entities.PLCObjects.FunctionBlocks.HighSpeedCounter;
+                               var highSpeedCounte = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.HighSpeedCounter)) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.HighSpeedCounter;
 
                                if (highSpeedCounte != null)
                                {
@@ -134,7 +134,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Metadatas
                                break;
 
                             case "PTO":
-                               var pulseTrainOutput = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(Entities.PLCObjects.IOObjects.PulseTrainOutput)) as Entities.PLCObjects.IOObjects.PulseTrainOutput;
+                               var pulseTrainOutput = ReadWriteXmlHelper.ReadObject(reader, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, null, typeof(JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.PulseTrainOutput)) as JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.PulseTrainOutput;
 
                                if (pulseTrainOutput != null)
                                {

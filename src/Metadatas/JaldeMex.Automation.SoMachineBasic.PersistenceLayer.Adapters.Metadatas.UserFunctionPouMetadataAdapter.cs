@@ -4,8 +4,8 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Metadatas
 
     using System.Xml;
     using Common.CommonCore.ManagementLevel;
-    using Entities.Metadatas;
-    using Entities.Program.Pou.UserFunction;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Metadatas;
+    using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
     using Helpers;
 
     #endregion
