@@ -1,0 +1,11 @@
+using JaldeMex.Automation.SoMachineBasic.Entities;
+
+namespace PersistenceLayer.Tests.Samples
+{
+    internal static partial class SampleProject
+    {
+        private static void AddSoftwareObjects(ProjectDescriptor descriptor)
+        {
+        }
+    }
+}
