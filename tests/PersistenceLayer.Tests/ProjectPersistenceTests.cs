@@ -1,4 +1,6 @@
 using System.IO;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using PersistenceLayer.Tests.Samples;
 using Xunit;
@@ -23,6 +25,21 @@ namespace PersistenceLayer.Tests
             loaded.ReleaseProject();
 
             Assert.Equal(written, File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void Load_RefusesFilesWithoutAProjectRootOrWithAnUnknownLevel()
+        {
+            string folder = TestServices.NewFolder();
+            string noRoot = Path.Combine(folder, "noroot.smbp");
+            string unknownLevel = Path.Combine(folder, "unknownlevel.smbp");
+            File.WriteAllText(noRoot, "<Other><ProjectVersion>4.6</ProjectVersion></Other>");
+            File.WriteAllText(unknownLevel, "<ProjectDescriptor><ProjectVersion>4.6</ProjectVersion><ManagementLevel>NoSuchLevel</ManagementLevel></ProjectDescriptor>");
+            var service = TestServices.CreateProjectPersistence();
+
+            Assert.Null(service.Load(noRoot, null));
+            var error = Assert.Throws<ManagementLevelException>(() => service.Load(unknownLevel, null));
+            Assert.Equal(ManagementLevelErrorType.ManagementLevelIsNull, error.ErrorType);
         }
     }
 }
