@@ -16,6 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Metadatas
     {
         public MetaDataEntity()
         {
+            TraceTimeBase = TraceTimeBaseEnum.Ms1;
             Devices = new Collection<DeviceMetadata>();
             MemoryBits = new Collection<MemoryBit>();
             MemoryWords = new Collection<MemoryWord>();
