@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Xml;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.CopyPaste;
@@ -45,7 +44,7 @@ namespace PersistenceLayer.Tests
             Assert.IsType(payloadType, read);
             Assert.Equal(Content(payload), Content(read));
             // Grafcet element ids are rebuilt on read (only the links between elements are kept).
-            Assert.Equal(WithNumberedGuids(written), WithNumberedGuids(Write(read)));
+            Assert.Equal(TestServices.WithNumberedGuids(written), TestServices.WithNumberedGuids(Write(read)));
         }
 
         [Fact]
@@ -130,24 +129,6 @@ namespace PersistenceLayer.Tests
                 reader.MoveToContent();
                 return ReadWriteXmlHelper.ReadObject(reader, TestServices.Provider, TestServices.MaxVersion, false, null, payloadType);
             }
-        }
-
-        /// <summary>
-        /// Each distinct GUID replaced by its order of first appearance, which keeps the links between elements.
-        /// </summary>
-        private static string WithNumberedGuids(string xml)
-        {
-            var numbers = new Dictionary<string, int>();
-            return Regex.Replace(xml, "[0-9a-f]{8}(-[0-9a-f]{4}){3}-[0-9a-f]{12}", match =>
-            {
-                if (!numbers.TryGetValue(match.Value, out int number))
-                {
-                    number = numbers.Count;
-                    numbers.Add(match.Value, number);
-                }
-
-                return "guid" + number;
-            });
         }
     }
 }

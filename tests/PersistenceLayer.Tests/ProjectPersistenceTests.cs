@@ -24,7 +24,11 @@ namespace PersistenceLayer.Tests
             service.Save(loaded);
             loaded.ReleaseProject();
 
-            Assert.Equal(written, File.ReadAllText(path));
+            Assert.Equal(TestServices.WithNumberedGuids(written), TestServices.WithNumberedGuids(File.ReadAllText(path)));
+            SampleProject.AssertHardware(loaded);
+            SampleProject.AssertSoftwareObjects(loaded);
+            SampleProject.AssertPrograms(loaded);
+            SampleProject.AssertDisplayPropertiesAndReport(loaded);
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace PersistenceLayer.Tests
             Assert.Equal(new Tuple<bool, Version>(true, TestServices.MaxVersion), _service.IsCryptedProject(path));
             Assert.NotEmpty(_service.GetRawBytesFromCryptedProject(path, TestServices.MaxVersion));
             Assert.Equal("secret", SStringHelper.Decode(loaded.GlobalProperties.ProjectProtection.Password));
-            Assert.Equal(TestServices.ToXml(descriptor), TestServices.ToXml(loaded));
+            Assert.Equal(TestServices.WithNumberedGuids(TestServices.ToXml(descriptor)), TestServices.WithNumberedGuids(TestServices.ToXml(loaded)));
         }
 
         [Theory]

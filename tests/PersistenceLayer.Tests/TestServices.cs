@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using CommonServiceLocator;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -42,6 +43,25 @@ namespace PersistenceLayer.Tests
         public static string ToXml(ProjectDescriptor descriptor)
         {
             return Encoding.UTF8.GetString(ProjectDescriptorHelper.ProjectDescriptorToBytes(descriptor, null, MaxVersion));
+        }
+
+        /// <summary>
+        /// Each distinct GUID replaced by its order of first appearance: grafcet chart elements get
+        /// new ids on every load, while the links between them stay.
+        /// </summary>
+        public static string WithNumberedGuids(string xml)
+        {
+            var numbers = new Dictionary<string, int>();
+            return Regex.Replace(xml, "[0-9a-f]{8}(-[0-9a-f]{4}){3}-[0-9a-f]{12}", match =>
+            {
+                if (!numbers.TryGetValue(match.Value, out int number))
+                {
+                    number = numbers.Count;
+                    numbers.Add(match.Value, number);
+                }
+
+                return "guid" + number;
+            });
         }
 
         /// <summary>
