@@ -2,6 +2,11 @@ using System.IO;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using PersistenceLayer.Tests.Samples;
 using Xunit;
 
@@ -32,6 +37,49 @@ namespace PersistenceLayer.Tests
         }
 
         [Fact]
+        public void Reload_WritesTheTemporaryFileAndReadsItBack()
+        {
+            string folder = TestServices.NewFolder();
+            string temporary = Path.Combine(folder, "reload.tmp");
+            ProjectDescriptor descriptor = SampleProject.Create(Path.Combine(folder, "sample.smbp"));
+
+            ProjectDescriptor reloaded = TestServices.CreateProjectPersistence().Reload(descriptor, temporary);
+
+            Assert.True(File.Exists(temporary));
+            Assert.NotSame(descriptor, reloaded);
+            Assert.Equal(TestServices.WithNumberedGuids(TestServices.ToXml(descriptor)), TestServices.WithNumberedGuids(TestServices.ToXml(reloaded)));
+        }
+
+        [Fact]
+        public void QuickVariants_WriteOnlyTheChangesAndFillTheGivenDescriptor()
+        {
+            string folder = TestServices.NewFolder();
+            string path = Path.Combine(folder, "quick.smbp");
+            var service = TestServices.CreateProjectPersistence();
+            ProjectDescriptor current = Template(path);
+            current.SoftwareConfiguration.MemoryWords[1].Symbol = "CHANGED";
+            var pou = new IlLadderPou { Name = "Main", SectionNumber = 1 };
+            pou.RungEntities.Add(new RungEntity { Name = "First", MainComment = "Added after the template" });
+            current.SoftwareConfiguration.MastPous.Add(pou);
+
+            service.OptimizedSave(current, Template(path));
+            current.ReleaseProject();
+            string written = File.ReadAllText(path);
+            ProjectDescriptor target = Template(path);
+            ProjectDescriptor loaded = service.OptimizedLoad(path, target);
+            ProjectDescriptor reloadTarget = Template(path);
+            ProjectDescriptor reloaded = service.OptimizedReload(current, reloadTarget, Template(path), Path.Combine(folder, "quick.tmp"));
+
+            Assert.Contains("CHANGED", written);
+            Assert.Contains("Added after the template", written);
+            Assert.DoesNotContain("UNCHANGED", written);
+            Assert.Same(target, loaded);
+            Assert.Same(reloadTarget, reloaded);
+            Assert.Equal(TestServices.ToXml(current), TestServices.ToXml(loaded));
+            Assert.Equal(TestServices.ToXml(current), TestServices.ToXml(reloaded));
+        }
+
+        [Fact]
         public void Load_RefusesFilesWithoutAProjectRootOrWithAnUnknownLevel()
         {
             string folder = TestServices.NewFolder();
@@ -44,6 +92,24 @@ namespace PersistenceLayer.Tests
             Assert.Null(service.Load(noRoot, null));
             var error = Assert.Throws<ManagementLevelException>(() => service.Load(unknownLevel, null));
             Assert.Equal(ManagementLevelErrorType.ManagementLevelIsNull, error.ErrorType);
+        }
+
+        /// <summary>
+        /// The base of the quick variants: the same small project each time it is built.
+        /// </summary>
+        private static ProjectDescriptor Template(string path)
+        {
+            var descriptor = new ProjectDescriptor(true) { ManagementLevel = ManagementLevel.Extendable, Name = "Quick", FullName = path };
+            descriptor.GlobalProperties.UserInformations.LastName = "Author";
+            descriptor.GlobalProperties.CompanyInformations.Name = "Company";
+            descriptor.HardwareConfiguration.Plc = new PlcEntity { Cpu = new CpuDeviceObject { Reference = "CPU-16", Name = "Controller" } };
+            for (int index = 0; index < 3; index++)
+            {
+                descriptor.SoftwareConfiguration.MemoryWords.Add(new MemoryWord { Address = "%MW" + index, Index = index, Symbol = "UNCHANGED" + index });
+            }
+
+            descriptor.SoftwareConfiguration.Timers.Add(new TimerTM { Address = "%TM0", Index = 0, Preset = 20 });
+            return descriptor;
         }
     }
 }
