@@ -18,7 +18,6 @@ namespace PersistenceLayer.Tests
         public void SaveLoadSave_GivesIdenticalFiles()
         {
             string path = Path.Combine(TestServices.NewFolder(), "sample.smbp");
-            File.WriteAllText(path, string.Empty);
             var service = TestServices.CreateProjectPersistence();
             ProjectDescriptor descriptor = SampleProject.Create(path);
 

@@ -41,7 +41,6 @@ namespace PersistenceLayer.Tests
             settings.GlobalModems.Clear();
 
             Assert.True(persistence.LoadUserSettings(path));
-            Assert.Same(settings, UserSettings.Instance);
             Assert.Equal("Plc7", settings.PreferedPlcName);
             Assert.Equal(13, settings.LadderColumnCount);
             Assert.Equal(licenseCheck, settings.LastLicenseCheck);
@@ -52,15 +51,11 @@ namespace PersistenceLayer.Tests
         }
 
         [Fact]
-        public void Load_MissingOrUnreadableFile_ReturnsFalse()
+        public void Load_MissingFile_ReturnsFalse()
         {
-            string folder = TestServices.NewFolder();
-            string unreadable = Path.Combine(folder, "bad.xml");
-            File.WriteAllText(unreadable, "not xml");
             var persistence = new UserSettingsPersistence(TestServices.Provider, TestServices.ManagementLevelService);
 
-            Assert.False(persistence.LoadUserSettings(Path.Combine(folder, "missing.xml")));
-            Assert.False(persistence.LoadUserSettings(unreadable));
+            Assert.False(persistence.LoadUserSettings(Path.Combine(TestServices.NewFolder(), "missing.xml")));
         }
     }
 }

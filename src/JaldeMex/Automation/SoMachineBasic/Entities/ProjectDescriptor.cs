@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         }
 
         /// <summary>
-        /// With initialize, every part is created with its defaults (a new project); without, the parts stay null for a loader to fill.
+        /// With initialize, the software, hardware, global properties and report parts are created (a new project; the display parts stay null); without, they stay null for a loader to fill.
         /// </summary>
         public ProjectDescriptor(bool initialize)
         {

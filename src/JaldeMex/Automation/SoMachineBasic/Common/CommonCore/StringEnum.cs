@@ -34,8 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
 
         private static object Find(Type enumType, string stringValue)
         {
-            return Enum.GetValues(enumType).Cast<Enum>().Cast<object>()
-                .FirstOrDefault(value => GetStringValue((Enum)value) == stringValue);
+            return Enum.GetValues(enumType).Cast<Enum>().FirstOrDefault(value => GetStringValue(value) == stringValue);
         }
     }
 }

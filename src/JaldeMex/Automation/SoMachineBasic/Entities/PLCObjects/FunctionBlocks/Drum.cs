@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
@@ -24,5 +25,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         public Collection<BitForDrum> Bits { get; set; }
 
         public ushort StepsNumber { get; set; }
+
+        /// <summary>
+        /// True while the drum has its default steps number and no bit drives an output or uses a step.
+        /// </summary>
+        public override bool OnlyAddSymbolAndComment()
+        {
+            return StepsNumber == MaxStepsNumber
+                && Bits.All(bit => string.IsNullOrEmpty(bit.Outputs) && bit.Steps.All(step => !step.Used && step.Available));
+        }
     }
 }

@@ -3,7 +3,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enum
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
     /// <summary>
-    /// Builds the read/write parameters of the motion and communication blocks, named after their XML element.
+    /// Builds the read/write parameters of the function blocks, named after their XML element.
     /// </summary>
     internal static class FbParameterFactory
     {

@@ -9,12 +9,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     {
         public RtcFunctionBlock()
         {
-            Day = CreateParameter("Day", 1, 31, 1);
-            Month = CreateParameter("Month", 1, 12, 1);
-            Year = CreateParameter("Year", 2000, 2099, 2000);
-            Hours = CreateParameter("Hours", 0, 23, 0);
-            Minutes = CreateParameter("Minutes", 0, 59, 0);
-            Seconds = CreateParameter("Seconds", 0, 59, 0);
+            Day = FbParameterFactory.Range("Day", FbCompiledType.Word, 1, 31, 1);
+            Month = FbParameterFactory.Range("Month", FbCompiledType.Word, 1, 12, 1);
+            Year = FbParameterFactory.Range("Year", FbCompiledType.Word, 2000, 2099, 2000);
+            Hours = FbParameterFactory.Range("Hours", FbCompiledType.Word, 0, 23, 0);
+            Minutes = FbParameterFactory.Range("Minutes", FbCompiledType.Word, 0, 59, 0);
+            Seconds = FbParameterFactory.Range("Seconds", FbCompiledType.Word, 0, 59, 0);
             SubscribeElementEvents();
         }
 
@@ -34,21 +34,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         public FbParameterElementBase<int> Minutes { get; set; }
 
         public FbParameterElementBase<int> Seconds { get; set; }
-
-        private static FbParameterElementRangeType<int> CreateParameter(string id, int minValue, int maxValue, int defaultValue)
-        {
-            return new FbParameterElementRangeType<int>
-            {
-                Id = id,
-                VisibleName = id,
-                CompiledType = FbCompiledType.Word,
-                OfflineAccessRight = FbAccessRight.ReadWrite,
-                OnlineAccessRight = FbAccessRight.ReadWrite,
-                MinValue = minValue,
-                MaxValue = maxValue,
-                DefaultValue = defaultValue,
-                Value = defaultValue
-            };
-        }
     }
 }
