@@ -179,16 +179,25 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
 				}
 				else
 				{
-					MotherClassAdapterServices.UserFunctionPouXmlWriter(writer, SerializerProvider, CurrentVersion, IsMetadata, Value);
-					ReadWriteXmlHelper.WriteObjectCollection(writer, SerializerProvider, CurrentVersion, IsMetadata, "Inputs", Value.Inputs);
-					ReadWriteXmlHelper.WriteObjectCollection(writer, SerializerProvider, CurrentVersion, IsMetadata, "Outputs", Value.Outputs);
-
-					// Function block
-					if (CurrentVersion >= ManagementLevelService.GetProjectVersion(ManagementLevel.FunctionBlock))
-					{
-						ReadWriteXmlHelper.WriteObjectCollection(writer, SerializerProvider, CurrentVersion, IsMetadata, "LocalFunctionBlocks", Value.TemplateFunctionBlocks);
-					}
+					WritePlainXml(writer);
 				}
+			}
+		}
+
+		/// <summary>
+		/// Writes the block's content in clear, password included: the unprotected file form and
+		/// the payload of the Crypted element.
+		/// </summary>
+		internal void WritePlainXml(XmlWriter writer)
+		{
+			MotherClassAdapterServices.UserFunctionPouXmlWriter(writer, SerializerProvider, CurrentVersion, IsMetadata, Value);
+			ReadWriteXmlHelper.WriteObjectCollection(writer, SerializerProvider, CurrentVersion, IsMetadata, "Inputs", Value.Inputs);
+			ReadWriteXmlHelper.WriteObjectCollection(writer, SerializerProvider, CurrentVersion, IsMetadata, "Outputs", Value.Outputs);
+
+			// Function block
+			if (CurrentVersion >= ManagementLevelService.GetProjectVersion(ManagementLevel.FunctionBlock))
+			{
+				ReadWriteXmlHelper.WriteObjectCollection(writer, SerializerProvider, CurrentVersion, IsMetadata, "LocalFunctionBlocks", Value.TemplateFunctionBlocks);
 			}
 		}
 	}

@@ -194,10 +194,19 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                 }
                 else
                 {
-                    MotherClassAdapterServices.UserFunctionPouXmlWriter(writer, SerializerProvider, CurrentVersion, IsMetadata, Value);
+                    WritePlainXml(writer);
                 }
             }
         } // WriteXml(...);
+
+        /// <summary>
+        /// Writes the function's content in clear, password included: the unprotected file form
+        /// and the payload of the Crypted element.
+        /// </summary>
+        internal void WritePlainXml(XmlWriter writer)
+        {
+            MotherClassAdapterServices.UserFunctionPouXmlWriter(writer, SerializerProvider, CurrentVersion, IsMetadata, Value);
+        }
 
     } // class UserFunctionPouAdapter;
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -7,6 +8,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using PersistenceLayer.Tests.Samples;
 using Xunit;
 
@@ -91,6 +94,37 @@ namespace PersistenceLayer.Tests
             Assert.Null(service.Load(noRoot, null));
             var error = Assert.Throws<ManagementLevelException>(() => service.Load(unknownLevel, null));
             Assert.Equal(ManagementLevelErrorType.ManagementLevelIsNull, error.ErrorType);
+        }
+
+        [Fact]
+        public void ProtectedUserFunctions_AreSavedEncryptedAndLoadedWholeAndLocked()
+        {
+            string path = Path.Combine(TestServices.NewFolder(), "protected-udf.smbp");
+            var service = TestServices.CreateProjectPersistence();
+            ProjectDescriptor descriptor = Template(path);
+            var function = new UserFunctionPou { Name = "Scale", SectionNumber = 1, Description = "Scales a value", Password = "pw" };
+            function.RungEntities.Add(new RungEntity { Name = "ScaleRung", MainComment = "Scale rung text" });
+            var block = new UserFunctionBlockPou { Name = "Valve", SectionNumber = 1, Description = "Valve block", Password = "pw" };
+            block.RungEntities.Add(new RungEntity { Name = "ValveRung", MainComment = "Valve rung text" });
+            block.UserFunctionObjects.Add(new UserFunctionWordObject { Index = 0, Symbol = "Open", Type = UserFunctionObjectType.VarInput, DisplayedAddress = "%IN0", CompiledAddress = "%MW200" });
+            block.Inputs.Add(new UserDefineFunctionBlockInput { Index = 0, Name = "Open" });
+            descriptor.SoftwareConfiguration.UserFunctionPous.Add(function);
+            descriptor.SoftwareConfiguration.UserFunctionBlockPous.Add(block);
+
+            service.Save(descriptor);
+            descriptor.ReleaseProject();
+            string written = File.ReadAllText(path);
+            ProjectDescriptor loaded = service.Load(path, null);
+
+            Assert.DoesNotContain("Scale rung text", written);
+            Assert.DoesNotContain("Valve rung text", written);
+            UserFunctionPou loadedFunction = loaded.SoftwareConfiguration.UserFunctionPous.Single();
+            UserFunctionBlockPou loadedBlock = loaded.SoftwareConfiguration.UserFunctionBlockPous.Single();
+            Assert.Equal(new[] { "Scale", "Scales a value", "Scale rung text" }, new[] { loadedFunction.Name, loadedFunction.Description, loadedFunction.RungEntities.Single().MainComment });
+            Assert.Equal(new[] { "Valve", "Valve block", "Valve rung text" }, new[] { loadedBlock.Name, loadedBlock.Description, loadedBlock.RungEntities.Single().MainComment });
+            Assert.Equal("Open", loadedBlock.Inputs.Single().Name);
+            Assert.Equal("Open", loadedBlock.Inputs.Single().UserFunctionObject.Symbol);
+            Assert.All(new UserFunctionPou[] { loadedFunction, loadedBlock }, pou => Assert.True(pou.IsProtected && pou.IsLocked));
         }
 
         /// <summary>

@@ -1239,7 +1239,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
             if (element != null)
             {
                 Type type = element.GetType();
-                var adapter = provider.GetSerializerAdapter(type, version, false) as UserFunctionPouAdapter;
+                var adapter = provider.GetSerializerAdapter(type, version, false);
                 if (adapter != null)
                 {
                     string nameElement = string.IsNullOrEmpty(adapter.XmlNodeName) ? nodeName : adapter.XmlNodeName;
@@ -1255,6 +1255,16 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Helpers
                     }
 
                     adapter.Value = element;
+                    // The plain content, not WriteXml, which would encrypt the protected POU again.
+                    var blockAdapter = adapter as UserFunctionBlockPouAdapter;
+                    if (blockAdapter != null)
+                    {
+                        blockAdapter.WritePlainXml(writer);
+                    }
+                    else
+                    {
+                        ((UserFunctionPouAdapter)adapter).WritePlainXml(writer);
+                    }
 
                     if (!isDefaultAdapter)
                     {
