@@ -77,7 +77,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                     ReadWriteXmlHelper.WriteObjectCollection(writer, SerializerProvider, CurrentVersion, IsMetadata, "Bits", Value.Bits);
                 }
                 // Eight steps is the default and is not written.
-                if (Value.StepsNumber != 8)
+                if (Value != null && Value.StepsNumber != 8)
                 {
                     ReadWriteXmlHelper.WriteUnsignedShort(writer, "StepsNumber", Value.StepsNumber);
                 }
