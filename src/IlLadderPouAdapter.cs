@@ -20,8 +20,15 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
         {
             var readValue = new IlLadderPou();
 
-            // Stops only at the closing ProgramOrganizationUnits tag, and an empty element has no
-            // closing tag to stop at.
+            // An empty element has no closing tag to stop at, so a single Read moves past it.
+            if (reader.NodeType == XmlNodeType.Element && reader.Name == XmlNodeName && reader.IsEmptyElement)
+            {
+                reader.Read();
+                Value = readValue;
+                return;
+            }
+
+            // Stops only at the closing ProgramOrganizationUnits tag.
             while (!reader.EOF && !(reader.Name == XmlNodeName && reader.NodeType == XmlNodeType.EndElement))
             {
                 if (reader.NodeType == XmlNodeType.Element)
