@@ -196,10 +196,12 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Metadatas
 
             if (CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.V1_1_3))
             {
-                // Only element 0 is written for old versions; an empty list throws here and any
+                // Only element 0 is written for old versions; an empty list writes nothing and any
                 // extra entries are lost.
-                ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "InputObject", Value.InputObjects[0]);
-                ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "OutputObject", Value.OutputObjects[0]);
+                if (Value.InputObjects.Count > 0)
+                    ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "InputObject", Value.InputObjects[0]);
+                if (Value.OutputObjects.Count > 0)
+                    ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "OutputObject", Value.OutputObjects[0]);
             }
             else
             {
