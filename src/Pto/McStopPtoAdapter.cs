@@ -110,12 +110,20 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Pto
                 MotherClassAdapterServices.PtoFunctionBlockBaseXmlWriter(writer, this.SerializerProvider, this.ManagementLevelService, this.CurrentVersion, this.IsMetadata, this.Value);
 
                 // For a target version older than the ML250 project version, Deceleration.MaxValue
-                // is set to int.MaxValue before it is written. This changes the live entity, not
-                // only the output, so the widened maximum stays after saving.
+                // is set to int.MaxValue while it is written. The original maximum is restored
+                // afterwards, so the live entity keeps its own limit.
+                var originalDecelerationMaxValue = this.Value.Deceleration.MaxValue;
                 this.Value.Deceleration.MaxValue = (this.CurrentVersion < this.ManagementLevelService.GetProjectVersion(ManagementLevel.ML250)) ? int.MaxValue : this.Value.Deceleration.MaxValue;
                 // Deceleration is written after the version adjustment so the file carries the
                 // adjusted maximum.
-                ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Deceleration", this.Value.Deceleration);
+                try
+                {
+                    ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Deceleration", this.Value.Deceleration);
+                }
+                finally
+                {
+                    this.Value.Deceleration.MaxValue = originalDecelerationMaxValue;
+                }
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "JerkRatio", this.Value.JerkRatio);
             }
         }
