@@ -139,6 +139,7 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
                                 break;
                             case nameof(SerialLineEntity.ModbusEntity.Addressing):
                                 newValue.ModbusEntity.Addressing = reader.ReadStructObject(newValue.ModbusEntity.Addressing);
+                                newValue.DisplayEntity.Addressing = newValue.ModbusEntity.Addressing;
                                 break;
 
                             // Any element not named above is passed to the shared serial-line
