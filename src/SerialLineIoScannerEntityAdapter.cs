@@ -154,9 +154,9 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters
             {
                 return;
             }
-            // Nothing is written below V5_0, so an older target loses the whole scanner
+            // Nothing is written below V4_2, so an older target loses the whole scanner
             // configuration.
-            if (this.CurrentVersion >= this.ManagementLevelService.GetProjectVersion(ManagementLevel.V5_0))
+            if (this.CurrentVersion >= this.ManagementLevelService.GetProjectVersion(ManagementLevel.V4_2))
             {
                 // TransmissionMode is left out of metadata saves. When such a file is read back,
                 // it keeps the entity's default.
