@@ -224,9 +224,11 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Metadatas
             else
             {
                 // Older targets take only the first input and output object, and any others are
-                // dropped. Both collections must hold at least one item, or indexing throws.
-                ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "InputObject", Value.InputObjects[0]);
-                ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "OutputObject", Value.OutputObjects[0]);
+                // dropped. An empty collection writes nothing.
+                if (Value.InputObjects.Count > 0)
+                    ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "InputObject", Value.InputObjects[0]);
+                if (Value.OutputObjects.Count > 0)
+                    ReadWriteXmlHelper.WriteObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "OutputObject", Value.OutputObjects[0]);
             }
 
             // Depth is written only for 1.3.1 and newer, the same threshold as above. When read
