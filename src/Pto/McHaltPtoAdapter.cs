@@ -87,12 +87,14 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Pto
                 MotherClassAdapterServices.PtoFunctionBlockBaseXmlWriter(
                     writer, this.SerializerProvider, this.ManagementLevelService, this.CurrentVersion, this.IsMetadata, this.Value);
                 // Older project formats get the Deceleration maximum widened to Int32.MaxValue
-                // before writing. This also changes the in-memory object, so the widened limit
-                // stays after the save.
+                // while it is written. The original maximum is restored afterwards, so the
+                // in-memory object keeps its own limit.
+                var decelerationMaxValue = Value.Deceleration.MaxValue;
                 Value.Deceleration.MaxValue = this.CurrentVersion < this.ManagementLevelService.GetProjectVersion(Common.CommonCore.ManagementLevel.ManagementLevel.AxisTrajectoryChanges) ? Int32.MaxValue : Value.Deceleration.MaxValue;
                 // Written after the base block entries. The reader dispatches by name, so it does
                 // not depend on this order.
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Deceleration", Value.Deceleration);
+                Value.Deceleration.MaxValue = decelerationMaxValue;
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "JerkRatio", Value.JerkRatio);
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "BufferMode", Value.BufferMode);
             }

@@ -109,18 +109,26 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer.Adapters.Pto
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Position", Value.Position);
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Direction", Value.Direction);
                 // For projects older than the AxisTrajectoryChanges level, the speed limits are
-                // widened to Int32.MaxValue. The change is made on the live parameter objects, so
-                // it remains after saving.
+                // widened to Int32.MaxValue while they are written. The live parameter objects get
+                // their own limits back after each write.
+                var highVelocityMaxValue = Value.HighVelocity.MaxValue;
                 Value.HighVelocity.MaxValue = this.CurrentVersion < this.ManagementLevelService.GetProjectVersion(Common.CommonCore.ManagementLevel.ManagementLevel.AxisTrajectoryChanges) ? Int32.MaxValue : Value.HighVelocity.MaxValue;
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "HighVelocity", Value.HighVelocity);
+                Value.HighVelocity.MaxValue = highVelocityMaxValue;
+                var lowVelocityMaxValue = Value.LowVelocity.MaxValue;
                 Value.LowVelocity.MaxValue = this.CurrentVersion < this.ManagementLevelService.GetProjectVersion(Common.CommonCore.ManagementLevel.ManagementLevel.AxisTrajectoryChanges) ? Int32.MaxValue : Value.LowVelocity.MaxValue;
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "LowVelocity", Value.LowVelocity);
+                Value.LowVelocity.MaxValue = lowVelocityMaxValue;
                 // Acceleration and Deceleration get the same widening as the two velocities. Mode,
                 // Position, Direction, JerkRatio and Offset keep their limits.
+                var accelerationMaxValue = Value.Acceleration.MaxValue;
                 Value.Acceleration.MaxValue = this.CurrentVersion < this.ManagementLevelService.GetProjectVersion(Common.CommonCore.ManagementLevel.ManagementLevel.AxisTrajectoryChanges) ? Int32.MaxValue : Value.Acceleration.MaxValue;
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Acceleration", Value.Acceleration);
+                Value.Acceleration.MaxValue = accelerationMaxValue;
+                var decelerationMaxValue = Value.Deceleration.MaxValue;
                 Value.Deceleration.MaxValue = this.CurrentVersion < this.ManagementLevelService.GetProjectVersion(Common.CommonCore.ManagementLevel.ManagementLevel.AxisTrajectoryChanges) ? Int32.MaxValue : Value.Deceleration.MaxValue;
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Deceleration", Value.Deceleration);
+                Value.Deceleration.MaxValue = decelerationMaxValue;
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "JerkRatio", Value.JerkRatio);
                 ReadWriteXmlHelper.WriteFbParameterObject(writer, this.SerializerProvider, this.CurrentVersion, this.IsMetadata, "Offset", Value.Offset);
             }

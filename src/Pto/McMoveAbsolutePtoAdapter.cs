@@ -84,14 +84,20 @@ if (Value != null)
 // BufferMode in that order.
 MotherClassAdapterServices.PtoFunctionBlockBaseXmlWriter(writer, SerializerProvider, ManagementLevelService, CurrentVersion, IsMetadata, Value);
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Position", Value.Position);
-// For projects older than SoMAV330, the limit is widened to Int32.MaxValue (2147483647). This
-// changes the live object, not only the saved copy.
+// For projects older than SoMAV330, the limit is widened to Int32.MaxValue (2147483647) in the
+// saved copy only; the live object's limit is restored after each write.
+var velocityMaxValue = Value.Velocity.MaxValue;
 Value.Velocity.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Velocity.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Velocity", Value.Velocity);
+Value.Velocity.MaxValue = velocityMaxValue;
+var accelerationMaxValue = Value.Acceleration.MaxValue;
 Value.Acceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Acceleration.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Acceleration", Value.Acceleration);
+Value.Acceleration.MaxValue = accelerationMaxValue;
+var decelerationMaxValue = Value.Deceleration.MaxValue;
 Value.Deceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Deceleration.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Deceleration", Value.Deceleration);
+Value.Deceleration.MaxValue = decelerationMaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "JerkRatio", Value.JerkRatio);
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "BufferMode", Value.BufferMode);
 }

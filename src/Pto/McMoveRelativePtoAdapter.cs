@@ -79,14 +79,20 @@ if (Value != null)
 // Base data comes first, then the move parameters in a fixed order.
 MotherClassAdapterServices.PtoFunctionBlockBaseXmlWriter(writer, SerializerProvider, ManagementLevelService, CurrentVersion, IsMetadata, Value);
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Distance", Value.Distance);
-// Older project versions get Int32.MaxValue as the limit. The model object itself is changed
-// before it is written.
+// Older project versions get Int32.MaxValue as the limit. The model object keeps its own limit,
+// restored after each write.
+var velocityMaxValue = Value.Velocity.MaxValue;
 Value.Velocity.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Velocity.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Velocity", Value.Velocity);
+Value.Velocity.MaxValue = velocityMaxValue;
+var accelerationMaxValue = Value.Acceleration.MaxValue;
 Value.Acceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Acceleration.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Acceleration", Value.Acceleration);
+Value.Acceleration.MaxValue = accelerationMaxValue;
+var decelerationMaxValue = Value.Deceleration.MaxValue;
 Value.Deceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Deceleration.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Deceleration", Value.Deceleration);
+Value.Deceleration.MaxValue = decelerationMaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "JerkRatio", Value.JerkRatio);
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "BufferMode", Value.BufferMode);
 }

@@ -78,14 +78,20 @@ if (Value != null)
 // Base data comes first, then Velocity, Acceleration, Deceleration, JerkRatio, Direction and
 // BufferMode.
 MotherClassAdapterServices.PtoFunctionBlockBaseXmlWriter(writer, SerializerProvider, ManagementLevelService, CurrentVersion, IsMetadata, Value);
-// Below SoMAV330, the three limits are set to Int32.MaxValue on the live object before they are
-// written.
+// Below SoMAV330, the three limits are set to Int32.MaxValue on the live object while they are
+// written, and restored afterwards.
+var velocityMaxValue = Value.Velocity.MaxValue;
 Value.Velocity.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Velocity.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Velocity", Value.Velocity);
+Value.Velocity.MaxValue = velocityMaxValue;
+var accelerationMaxValue = Value.Acceleration.MaxValue;
 Value.Acceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Acceleration.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Acceleration", Value.Acceleration);
+Value.Acceleration.MaxValue = accelerationMaxValue;
+var decelerationMaxValue = Value.Deceleration.MaxValue;
 Value.Deceleration.MaxValue = CurrentVersion < ManagementLevelService.GetProjectVersion(ManagementLevel.SoMAV330) ? Int32.MaxValue : Value.Deceleration.MaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Deceleration", Value.Deceleration);
+Value.Deceleration.MaxValue = decelerationMaxValue;
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "JerkRatio", Value.JerkRatio);
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "Direction", Value.Direction);
 ReadWriteXmlHelper.WriteFbParameterObject(writer, SerializerProvider, CurrentVersion, IsMetadata, "BufferMode", Value.BufferMode);
