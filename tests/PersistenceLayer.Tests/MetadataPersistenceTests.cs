@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Compression;
 using JaldeMex.Automation.SoMachineBasic.Entities.Metadatas;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.PersistenceLayer;
 using PersistenceLayer.Tests.Samples;
 using Xunit;
@@ -77,6 +78,20 @@ namespace PersistenceLayer.Tests
             Assert.Equal("ShiftBit3", loaded.ShiftBitRegisters[0].BitSymbols[3]);
             Assert.Equal(new[] { "%MW100", "%MW101" }, loaded.TempMemoriesRelations[0].TempMemoryAddress);
             Assert.Equal("Field", loaded.BuscouplerModuleExtensionMetadata[0].Symbol);
+        }
+
+        [Fact]
+        public void OlderVersion_WritesTheMotionBlock_AndLeavesItsOwnLimits()
+        {
+            var halt = new McHaltPto { Index = 0, Address = "%MC_Halt_PTO0" };
+            halt.Deceleration.MaxValue = 5000;
+            var entity = new MetaDataEntity();
+            entity.GenericFunctionBlocks.Add(halt);
+
+            byte[] compiled = CreatePersistence().ConvertMetadatasPcToCompilo(entity, TestServices.ManagementLevelService.GetProjectVersion(ManagementLevel.Nyx));
+
+            Assert.Contains("<Deceleration", Decompress(compiled, false));
+            Assert.Equal(5000, halt.Deceleration.MaxValue);
         }
 
         [Fact]

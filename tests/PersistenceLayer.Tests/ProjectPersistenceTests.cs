@@ -1,11 +1,13 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
@@ -125,6 +127,42 @@ namespace PersistenceLayer.Tests
             Assert.Equal("Open", loadedBlock.Inputs.Single().Name);
             Assert.Equal("Open", loadedBlock.Inputs.Single().UserFunctionObject.Symbol);
             Assert.All(new UserFunctionPou[] { loadedFunction, loadedBlock }, pou => Assert.True(pou.IsProtected && pou.IsLocked));
+        }
+
+        [Fact]
+        public void TelephonyModemSerialLine_KeepsTheDisplayAddressing()
+        {
+            string path = Path.Combine(TestServices.NewFolder(), "modem.smbp");
+            var service = TestServices.CreateProjectPersistence();
+            ProjectDescriptor descriptor = Template(path);
+            var serialLine = new SerialLineEntity { ModemReference = "TMH2GDB", Protocol = Protocol.TelephonyModem };
+            serialLine.DisplayEntity.Addressing = Addressing.Master;
+            descriptor.HardwareConfiguration.Plc.SerialLineConfiguration = serialLine;
+
+            service.Save(descriptor);
+            descriptor.ReleaseProject();
+            SerialLineEntity loaded = service.Load(path, null).HardwareConfiguration.Plc.SerialLineConfiguration;
+
+            Assert.Equal(Protocol.TelephonyModem, loaded.Protocol);
+            Assert.Equal(Addressing.Master, loaded.DisplayEntity.Addressing);
+        }
+
+        [Fact]
+        public void EmptyProgramUnitElement_LoadsAsAnEmptyUnitAndKeepsTheNextOne()
+        {
+            string path = Path.Combine(TestServices.NewFolder(), "empty-pou.smbp");
+            var service = TestServices.CreateProjectPersistence();
+            ProjectDescriptor descriptor = Template(path);
+            descriptor.SoftwareConfiguration.MastPous.Add(new IlLadderPou { Name = "First", SectionNumber = 1 });
+            descriptor.SoftwareConfiguration.MastPous.Add(new IlLadderPou { Name = "Second", SectionNumber = 2 });
+            service.Save(descriptor);
+            descriptor.ReleaseProject();
+            string text = File.ReadAllText(path);
+            File.WriteAllText(path, new Regex("<ProgramOrganizationUnits>.*?</ProgramOrganizationUnits>", RegexOptions.Singleline).Replace(text, "<ProgramOrganizationUnits />", 1));
+
+            ProjectDescriptor loaded = service.Load(path, null);
+
+            Assert.Equal(new[] { null, "Second" }, loaded.SoftwareConfiguration.MastPous.Select(pou => pou.Name));
         }
 
         /// <summary>
